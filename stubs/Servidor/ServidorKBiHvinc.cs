@@ -157,14 +157,14 @@ namespace Servidor
 		public int EjecutarSQL(object[] pDataIN, out object[] pDataOUT, out string pStError)
 		{
 			Servir("EjecutarSQL");
-			pDataOUT = pDataIN.Select(sentencia => (object)new object[] { sentencia }).ToArray();
-			pStError = "";
 			if (pDataIN.Any(sentencia => string.IsNullOrWhiteSpace(Convert.ToString(sentencia))))
 			{
 				pDataOUT = new object[0];
 				pStError = "Sentencia SQL vacía";
 				return 1;
 			}
+			pDataOUT = pDataIN.Select(sentencia => (object)new object[] { sentencia }).ToArray();
+			pStError = "";
 			return 0;
 		}
 	}
