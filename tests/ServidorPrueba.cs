@@ -1,5 +1,4 @@
 using System;
-using System.Configuration;
 using System.ServiceModel;
 
 namespace KBiHvincBD.Tests
@@ -10,7 +9,7 @@ namespace KBiHvincBD.Tests
 	public class ServidorPrueba : IDisposable
 	{
 		public const string Sistema = "Pruebas", Componente = "KBiHvinc";
-		readonly string direccion = ConfigurationManager.AppSettings["ValreviaServidores"] + Sistema + "/" + Componente;
+		readonly string direccion = Servidor.Program.Direccion(Sistema, Componente);
 		ServiceHost host;
 
 		public ServidorPrueba()

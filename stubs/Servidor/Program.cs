@@ -10,6 +10,14 @@ namespace Servidor
 	public static class Program
 	{
 		/// <summary>
+		/// La dirección base ValreviaServidores del .config, seguida de /sistema/componente, como en ServiceWrapper.
+		/// </summary>
+		public static string Direccion(string sistema, string componente)
+		{
+			return ConfigurationManager.AppSettings["ValreviaServidores"].TrimEnd('/') + "/" + sistema + "/" + componente;
+		}
+
+		/// <summary>
 		/// Abre el servicio en la dirección dada, con el mismo binding que usa ValreviaDiscovery.ServiceWrapper.
 		/// </summary>
 		public static ServiceHost Abrir(string direccion)
@@ -23,7 +31,7 @@ namespace Servidor
 		/// <param name="args">Nombre del sistema y nombre del componente, ejemplo BDaDatos BiDatosGen</param>
 		static void Main(string[] args)
 		{
-			string direccion = ConfigurationManager.AppSettings["ValreviaServidores"].TrimEnd('/') + "/" + args[0] + "/" + args[1];
+			string direccion = Direccion(args[0], args[1]);
 			Abrir(direccion);
 			Console.WriteLine("Servidor escuchando en " + direccion);
 			Thread.Sleep(Timeout.Infinite);
