@@ -91,9 +91,10 @@ namespace KBiHvincBD
 		#region IAppServer Members
 
 		/// <summary>
-		/// A communication failure or timeout leads to one reconnect and one retry. If the retry
-		/// also fails, that exception leaves the catch block unconverted, because sibling catch
-		/// clauses do not catch it.
+		/// A communication failure leads to one reconnect and one retry. If the retry also fails,
+		/// that exception leaves the catch block unconverted, because sibling catch clauses do not
+		/// catch it. A timeout is reported using Message, without a retry, because the server may
+		/// already have applied the delta.
 		/// </summary>
 		public object AS_ApplyUpdates(string ProviderName, object Delta, int MaxErrors, out int ErrorCount, ref object OwnerData)
 		{
@@ -115,11 +116,9 @@ namespace KBiHvincBD
 				object obj = com.AS_ApplyUpdates(ProviderName, Delta, MaxErrors, out ErrorCount, ref OwnerData);
 				return obj == null ? DBNull.Value : obj;
 			}
-			catch (System.TimeoutException)
+			catch (System.TimeoutException error)
 			{
-				InicializaServer();
-				object obj = com.AS_ApplyUpdates(ProviderName, Delta, MaxErrors, out ErrorCount, ref OwnerData);
-				return obj == null ? DBNull.Value : obj;
+				throw new System.Runtime.InteropServices.COMException(error.GetType().FullName + Message);
 			}
 			catch (System.Exception error)
 			{
@@ -129,8 +128,8 @@ namespace KBiHvincBD
 
 
 		/// <summary>
-		/// Retries once after a communication failure or timeout, like AS_ApplyUpdates. The
-		/// returned object is passed through as-is, with no DBNull mapping.
+		/// Retries once after a communication failure or timeout. The returned object is passed
+		/// through as-is, with no DBNull mapping.
 		/// </summary>
 		public object AS_GetRecords(string ProviderName, int Count, out int RecsOut, int Options, string CommandText, ref object Params,ref object OwnerData)
 		{
@@ -643,7 +642,8 @@ namespace KBiHvincBD
 		public int EjecutarSQL(object pDataIN, out object pDataOUT, out string pStError)
 		{
 			// The server's status code (0, 1, 2 or 3) is returned unchanged. A communication
-			// failure or timeout leads to one reconnect and one retry.
+			// failure leads to one reconnect and one retry. A timeout is reported using Message,
+			// without a retry, because the server may already have run the statements.
 			try
 			{
 				object[] pDataIN_1 = (object[])pDataIN;
@@ -667,14 +667,9 @@ namespace KBiHvincBD
 				pDataOUT = pDataOUT_1;
 				return resultado;
 			}
-			catch (System.TimeoutException)
+			catch (System.TimeoutException error)
 			{
-				InicializaServer();
-				object[] pDataIN_1 = (object[])pDataIN;
-				object[] pDataOUT_1;
-				int resultado = com.EjecutarSQL(pDataIN_1, out pDataOUT_1, out pStError);
-				pDataOUT = pDataOUT_1;
-				return resultado;
+				throw new System.Runtime.InteropServices.COMException(error.GetType().FullName + "  " + Message);
 			}
 			catch (System.Exception error)
 			{

@@ -190,14 +190,14 @@ namespace KBiHvincBD.Tests
 		[Fact]
 		public void ReconectaHaceLoginYRepite()
 		{
-			object filas;
-			string error;
+			ServidorKBiHvinc.Proveedores["Reconexion"] = new List<byte[]> { new byte[] { 5 } };
+			object parametros = "", dueño = "";
+			int registros;
 			using (KBiHvinc kbihvinc = Conectar("Reconexion"))
 			{
 				servidor.Reiniciar();
-				Assert.Equal(0, kbihvinc.EjecutarSQL(new object[] { "select 1" }, out filas, out error));
+				Assert.Equal(new byte[] { 5 }, kbihvinc.AS_GetRecords("Reconexion", -1, out registros, 0, "", ref parametros, ref dueño));
 			}
-			Assert.Equal(new object[] { new object[] { "select 1" } }, filas);
 			// El segundo login, con los mismos datos, lo hizo InicializaServer.
 			Assert.Equal(2, ServidorKBiHvinc.Salidas["Reconexion"]);
 		}
@@ -262,12 +262,22 @@ namespace KBiHvincBD.Tests
 			Assert.Equal(0, kbihvinc.ProgramLogin(new object[] { "PerDatos", "admin" }, out datos, out error));
 			Assert.Equal(0, datos);
 			Assert.NotEmpty(error);
+			// AS_ApplyUpdates y EjecutarSQL no repiten tras un tiempo agotado: el servidor pudo haberlos aplicado ya.
+			kbihvinc = Conectar();
+			servidor.Reiniciar();
+			object parametros = "", dueño = "";
+			int registros;
+			Assert.Equal("System.TimeoutException" + Inactividad, Assert.Throws<COMException>(() => kbihvinc.AS_ApplyUpdates("Repetidos", new byte[] { 8 }, 0, out registros, ref dueño)).Message);
+			Assert.False(ServidorKBiHvinc.Proveedores.ContainsKey("Repetidos"));
+			kbihvinc = Conectar();
+			servidor.Reiniciar();
+			object filas;
+			Assert.Equal("System.TimeoutException  " + Inactividad, Assert.Throws<COMException>(() => kbihvinc.EjecutarSQL(new object[] { "insert x" }, out filas, out error)).Message);
 			// Si el nuevo login es rechazado, InicializaServer da una COMException con el mensaje del servidor.
 			kbihvinc = Conectar();
 			kbihvinc.ProgramLogin(new object[] { "", "admin" }, out datos, out error);
 			servidor.Reiniciar();
-			object filas;
-			Assert.Equal("Falta el código de programa o el usuario", Assert.Throws<COMException>(() => kbihvinc.EjecutarSQL(new object[] { "select 1" }, out filas, out error)).Message);
+			Assert.Equal("Falta el código de programa o el usuario", Assert.Throws<COMException>(() => kbihvinc.AS_GetRecords("Registros", -1, out registros, 0, "", ref parametros, ref dueño)).Message);
 			kbihvinc.Dispose();
 		}
 	}
