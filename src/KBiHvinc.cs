@@ -198,8 +198,7 @@ namespace KBiHvincBD
 			}
 			try
 			{
-				object obj = com.AS_DataRequest(ProviderName, Data_1);
-				return obj;
+				return com.AS_DataRequest(ProviderName, Data_1);
 			}
 			catch (System.ServiceModel.FaultException error)
 			{
@@ -209,8 +208,7 @@ namespace KBiHvincBD
 			catch (System.ServiceModel.CommunicationException)
 			{
 				InicializaServer();
-				object obj = com.AS_DataRequest(ProviderName, Data_1);
-				return obj;
+				return com.AS_DataRequest(ProviderName, Data_1);
 			}
 			catch (System.TimeoutException error)
 			{
@@ -230,8 +228,7 @@ namespace KBiHvincBD
 		{
 			try
 			{
-				object obj = com.AS_GetProviderNames();
-				return obj;
+				return com.AS_GetProviderNames();
 			}
 			catch (System.ServiceModel.FaultException error)
 			{
@@ -241,8 +238,7 @@ namespace KBiHvincBD
 			catch (System.ServiceModel.CommunicationException)
 			{
 				InicializaServer();
-				object obj = com.AS_GetProviderNames();
-				return obj;
+				return com.AS_GetProviderNames();
 			}
 			catch (System.TimeoutException error)
 			{
@@ -262,8 +258,7 @@ namespace KBiHvincBD
 		{
 			try
 			{
-				object obj = com.AS_GetParams(ProviderName, ref OwnerData);
-				return obj;
+				return com.AS_GetParams(ProviderName, ref OwnerData);
 			}
 			catch (System.ServiceModel.FaultException error)
 			{
@@ -273,8 +268,7 @@ namespace KBiHvincBD
 			catch (System.ServiceModel.CommunicationException)
 			{
 				InicializaServer();
-				object obj = com.AS_GetParams(ProviderName, ref OwnerData);
-				return obj;
+				return com.AS_GetParams(ProviderName, ref OwnerData);
 			}
 			catch (System.TimeoutException error)
 			{
@@ -294,8 +288,7 @@ namespace KBiHvincBD
 		{
 			try
 			{
-				object obj = com.AS_RowRequest(ProviderName, Row, RequestType, ref OwnerData);
-				return obj;
+				return com.AS_RowRequest(ProviderName, Row, RequestType, ref OwnerData);
 			}
 			catch (System.ServiceModel.FaultException error)
 			{
@@ -305,8 +298,7 @@ namespace KBiHvincBD
 			catch (System.ServiceModel.CommunicationException)
 			{
 				InicializaServer();
-				object obj = com.AS_RowRequest(ProviderName, Row, RequestType, ref OwnerData);
-				return obj;
+				return com.AS_RowRequest(ProviderName, Row, RequestType, ref OwnerData);
 			}
 			catch (System.TimeoutException error)
 			{
@@ -374,13 +366,12 @@ namespace KBiHvincBD
 			try
 			{
 				this.g_data_in = p_data_in;
+				object[] p_data_out_1;
 				// The input must be an object[]. Any other value ends in the general catch as a
 				// COMException.
-				object[] p_data_in_1 = (object[])p_data_in;
-				object[] p_data_out_1;
-				int obj = com.ProgramLogin(p_data_in_1, out p_data_out_1, out p_txtError);
+				int resultado = com.ProgramLogin((object[])p_data_in, out p_data_out_1, out p_txtError);
 				p_data_out = p_data_out_1;
-				return obj;
+				return resultado;
 			}
 			catch (System.ServiceModel.FaultException error)
 			{
@@ -533,9 +524,8 @@ namespace KBiHvincBD
 			// the InvalidCastException type name. Never retried.
 			try
 			{
-				object[] pArrPrograma_1 = (object[])pArrPrograma;
 				object[] pDataOUT_1;
-				com.BuscarPathProgramaArreglo(pArrPrograma_1, pStParams, pStTipUsua, pStCodUsua, out pDataOUT_1);
+				com.BuscarPathProgramaArreglo((object[])pArrPrograma, pStParams, pStTipUsua, pStCodUsua, out pDataOUT_1);
 				pDataOUT = pDataOUT_1;
 			}
 			catch (System.ServiceModel.FaultException error)
@@ -574,9 +564,7 @@ namespace KBiHvincBD
 			// Never retried.
 			try
 			{
-				object[] pDataIN_1 = (object[])pDataIN;
-				int generarRMT = com.GenerarRMT(pDataIN_1);
-				return generarRMT;
+				return com.GenerarRMT((object[])pDataIN);
 			}
 			catch (System.ServiceModel.FaultException error)
 			{
@@ -609,8 +597,7 @@ namespace KBiHvincBD
 			// The input must be an object[]. Never retried.
 			try
 			{
-				object[] pDataIN_1 = (object[])pDataIN;
-				com.AsignaEmpresa(pDataIN_1);
+				com.AsignaEmpresa((object[])pDataIN);
 			}
 			catch (System.ServiceModel.FaultException error)
 			{
@@ -646,9 +633,8 @@ namespace KBiHvincBD
 			// without a retry, because the server may already have run the statements.
 			try
 			{
-				object[] pDataIN_1 = (object[])pDataIN;
 				object[] pDataOUT_1;
-				int resultado = com.EjecutarSQL(pDataIN_1, out pDataOUT_1, out pStError);
+				int resultado = com.EjecutarSQL((object[])pDataIN, out pDataOUT_1, out pStError);
 				pDataOUT = pDataOUT_1;
 				return resultado;
 			}
@@ -659,11 +645,8 @@ namespace KBiHvincBD
 			catch (System.ServiceModel.CommunicationException)
 			{
 				InicializaServer();
-				// The array is cast again because the variable declared in the try block is not in
-				// scope inside the catch.
-				object[] pDataIN_1 = (object[])pDataIN;
 				object[] pDataOUT_1;
-				int resultado = com.EjecutarSQL(pDataIN_1, out pDataOUT_1, out pStError);
+				int resultado = com.EjecutarSQL((object[])pDataIN, out pDataOUT_1, out pStError);
 				pDataOUT = pDataOUT_1;
 				return resultado;
 			}
