@@ -139,7 +139,7 @@ namespace KBiHvincBD
 			object[] Params1;
 			// The contract takes object[], so any scalar is wrapped in a one-element array. For
 			// example, Params = 5 is sent as {5}, and DBNull is sent as {""}.
-			if (Params is object[] && !(Params is DBNull)) Params1 = (object[])Params;
+			if (Params is object[]) Params1 = (object[])Params;
 			else
 			{
 				Params1 = new object[1];
