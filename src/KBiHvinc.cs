@@ -37,8 +37,8 @@ namespace KBiHvincBD
 		/// These are the last system and component names given to Set_Appserver. InicializaServer
 		/// uses them to rebuild the channel after a failure.
 		/// </summary>
-		private string g_valueA;
-		private string g_valueB;
+		private string g_sistema;
+		private string g_componente;
 
 		public KBiHvinc()
 		{
@@ -52,7 +52,7 @@ namespace KBiHvincBD
 		/// </summary>
 		private void InicializaServer()
 		{
-			Set_Appserver(g_valueA, g_valueB);
+			Set_Appserver(g_sistema, g_componente);
 			// ProgramLogin returns 0 when the channel itself fails, so a failed reconnect does not
 			// throw here. It shows up in the retried call that follows.
 			if (this.ProgramLogin(this.g_data_in, out this.g_data_out, out this.g_Txterror) == 1)
@@ -72,8 +72,8 @@ namespace KBiHvincBD
 		/// <param name="valueB">Nombre del componente que invoca, ejemplo BiDatosGen</param> 
 		public void Set_Appserver(string valueA, string valueB)
 		{
-			this.g_valueA = valueA;
-			this.g_valueB = valueB;
+			this.g_sistema = valueA;
+			this.g_componente = valueB;
 			// Passes the names unchanged to ServiceWrapper, which supplies the channel for that
 			// system and component.
 			this.com = new ServiceWrapper<ServiceReference.IKBiHvincWCF>(valueA, valueB).Channel;

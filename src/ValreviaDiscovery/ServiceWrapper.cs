@@ -16,11 +16,11 @@ namespace ValreviaDiscovery
 		/// </summary>
 		public T Channel { get; private set; }
 
-		/// <param name="valueA">Nombre del sistema, ejemplo BDaDatos</param>
-		/// <param name="valueB">Nombre del componente, ejemplo BiDatosGen</param>
-		public ServiceWrapper(string valueA, string valueB)
+		/// <param name="sistema">Nombre del sistema, ejemplo BDaDatos</param>
+		/// <param name="componente">Nombre del componente, ejemplo BiDatosGen</param>
+		public ServiceWrapper(string sistema, string componente)
 		{
-			string direccion = ConfigurationManager.AppSettings["ValreviaServidores"].TrimEnd('/') + "/" + valueA + "/" + valueB;
+			string direccion = ConfigurationManager.AppSettings["ValreviaServidores"].TrimEnd('/') + "/" + sistema + "/" + componente;
 			ChannelFactory<T> fabrica = new ChannelFactory<T>(new NetTcpBinding(SecurityMode.None), new EndpointAddress(direccion));
 			this.Channel = fabrica.CreateChannel();
 		}
